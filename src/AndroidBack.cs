@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// On Escape, shows an interstitial and quits once it closes or fails to load.
+/// </summary>
+public class AndroidBack : MonoBehaviour
+{
+	private bool closing = false;
+	private bool startAd = false;
+
+	void Awake ()
+	{
+		IMobileAdHelper.prepareInterstatial ();
+		IMobileSdkAdsUnityPlugin.addObserver (this.gameObject.name);
+	}
+
+	// Use this for initialization
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+		if (Input.GetKeyDown (KeyCode.Escape)) {
+			//イメクラ終了広告を挟む
+			closing = true;
+		}
+		
+		// The show call is repeated every frame while closing.
+		if (closing) {
+			//インタースティシャル広告を表示する
+			IMobileAdHelper.initInterstatial ();
+		}
+		
+		if (startAd) {
+			//広告のフェードアウトが終わってから終了
+			Application.Quit ();
+		}
+	}
+
+	//広告が取得できなかった際に通知を受け取るメソッド
+	public void imobileSdkAdsSpotDidFailWithValue (string value)
+	{
+		// Both callbacks are found by name through the observer registered in Awake.
+		startAd = true;
+	}
+
+	//広告の表示が終了した際に通知を受け取るメソッド
+	public void imobileSdkAdsSpotDidClose (string value)
+	{
+		startAd = true;
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty title scene behaviour.
+/// </summary>
+public class Title : MonoBehaviour
+{
+	private bool wallAd;
+	
+	// Use this for initialization
+	void Start ()
+	{
+
+	}
+
+	void Update ()
+	{
+	}
+
+	void OnGUI ()
+	{
+	}
+
+ 
+}

@@ -21,7 +21,7 @@ public class DiceHelper
 		for (int i=0; i<dice; i++) {
 			result += UnityEngine.Random.Range (0, eachRange);
 		}
-		result += remain;		
+		result += min + remain;		
 
 		return Mathf.FloorToInt (result);
 	}

@@ -91,10 +91,10 @@ public class HGAdLoader : MonoBehaviour
 	
 	public struct imgobj
 	{
-		public double x;
-		public double y;
-		public double w;
-		public double h;
+		public float x;
+		public float y;
+		public float w;
+		public float h;
 		public string path;
 		public Texture2D tex;
 	}

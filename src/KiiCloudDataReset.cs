@@ -14,10 +14,10 @@ public class KiiCloudDataReset : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		PlayerPrefs.DeleteAll ();
 		Debug.Log ("Truncated.");
 		model = KiiCloudModel.instance;
 		KiiCloudModel.instance.truncate (0,"ClearLevel",string.Empty);
+		PlayerPrefs.DeleteAll ();
 	}
 	
 	// Update is called once per frame

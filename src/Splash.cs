@@ -23,6 +23,7 @@ public class Splash : MonoBehaviour
 		game = GameData.instance;
 		// Marks a normal start so StageSelect skips its own master loading and level override.
 		game.IsStartFormally = true;
+		AudioController.BgmPlay = AudioController.SePlay = true;
 		game.loadMasters ();
 		game.user.loadLevel ();
 		

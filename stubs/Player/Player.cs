@@ -37,7 +37,7 @@ public static class Player
 		Host.RegisterScene ("stageselect", StageSelectScene);
 		Host.RegisterScene ("main", MainScene);
 		Host.RegisterScene ("review", Review);
-		Host.RegisterScene ("kiiclouddatareset", () => Make ("KiiCloudDataReset", 0, 0).AddComponent<KiiCloudDataReset> ());
+		Host.RegisterScene ("kiiclouddatareset", DataReset);
 		Host.RegisterScene ("test", TestScene);
 		Host.RegisterScene ("testscroller", TestScrollerScene);
 		Host.RegisterPrefab ("Prefabs/GUI/WindowRecommend", WindowRecommend);
@@ -358,6 +358,12 @@ public static class Player
 		Make ("MainCamera", 0, 0);
 		Make ("btnYes", 0, 0).AddComponent<ReviewDialogButton> ().result = true;
 		Make ("btnNo", 0, 0).AddComponent<ReviewDialogButton> ().result = false;
+	}
+
+	private static void DataReset ()
+	{
+		Make ("MainCamera", 0, 0);
+		Make ("KiiCloudDataReset", 0, 0).AddComponent<KiiCloudDataReset> ();
 	}
 
 	private static void TestScene ()

@@ -87,21 +87,11 @@ namespace UnityEngine
 			return Load (path, typeof(T)) as T;
 		}
 
+		// A path names one image here, standing for its whole sprite sheet.
 		public static T[] LoadAll<T> (string path) where T : Object
 		{
-			string dir = Path.Combine (root, path);
-			List<T> all = new List<T> ();
-			if (Directory.Exists (dir)) {
-				foreach (string file in Directory.GetFiles (dir)) {
-					T asset = Load<T> (Path.Combine (path, Path.GetFileNameWithoutExtension (file)));
-					if (asset != null) {
-						all.Add (asset);
-					}
-				}
-			} else if (Load<T> (path) != null) {
-				all.Add (Load<T> (path));
-			}
-			return all.ToArray ();
+			T asset = Load<T> (path);
+			return asset == null ? new T[0] : new[] { asset };
 		}
 
 		public static void UnloadUnusedAssets ()
@@ -163,7 +153,7 @@ namespace UnityEngine
 		}
 
 		private static readonly string file = Environment.GetEnvironmentVariable ("UNITY_PLAYERPREFS");
-		private static Store store = !string.IsNullOrEmpty (file) && File.Exists (file) ? JsonSerializer.Deserialize<Store> (File.ReadAllText (file)) : new Store ();
+		private static readonly Store store = !string.IsNullOrEmpty (file) && File.Exists (file) ? JsonSerializer.Deserialize<Store> (File.ReadAllText (file)) : new Store ();
 
 		public static int GetInt (string key, int defaultValue = 0)
 		{

@@ -143,7 +143,6 @@ namespace UnityEngine
 
 	public struct Vector2
 	{
-		public float x, y;
 	}
 
 	public struct Vector3

@@ -14,9 +14,6 @@ namespace KiiCorp.Cloud.Analytics
 
 		public void AddFilter (string key, object value)
 		{
-			if (string.IsNullOrEmpty (key)) {
-				throw new ArgumentException ("Filter key must not be empty", "key");
-			}
 			filters.Add (new KeyValuePair<string, string> (key, KiiCloudServer.Text (value)));
 		}
 

@@ -35,6 +35,8 @@ public class StageSelectTests
 		Assert.InRange (Game.Find ("StageSelector").transform.position.y, 0.99f, 1.01f);
 		Game.Run ("drag 500 0 500 1920");
 		Assert.Equal (3.5f, Game.Find ("StageSelector").transform.position.y);
+		Game.Run ("drag 1065 1620 1065 1620");
+		Assert.InRange (Game.Find ("StageSelector").transform.position.y, 0f, 0.1f);
 
 		Game.Run ("click btnStage 2");
 		Assert.Equal ("main", Game.Scene);

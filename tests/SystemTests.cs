@@ -98,8 +98,10 @@ public class SystemTests
 		Assert.Equal (3f, Game.Find ("swipe").transform.position.x);
 		Assert.Equal (new[] { "こんにちは", "ぬはｗｗｗ", "ぬはｗｗｗ" }, Host.Drawn);
 		Game.Start ("testscroller");
-		Game.Run ("wait 1");
-		Assert.Equal (0f, Game.Find ("TestScroller").transform.position.y);
+		Game.Run ("drag 1068 500 1068 500", "wait 1");
+		Assert.InRange (Game.Find ("TestScroller").transform.position.y, 1.1f, 1.2f);
+		Game.Run ("drag 1068 1400 1068 1400", "wait 1");
+		Assert.InRange (Game.Find ("TestScroller").transform.position.y, 0f, 0.1f);
 	}
 
 	[Fact]

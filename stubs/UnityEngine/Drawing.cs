@@ -57,25 +57,34 @@ namespace UnityEngine
 		public static GUISkin skin = new GUISkin ();
 		public static Matrix4x4 matrix;
 
+		// Follows a held press inside the bar: its top gives topValue, its bottom bottomValue.
 		public static float VerticalScrollbar (Rect position, float value, float size, float topValue, float bottomValue)
 		{
+			float x = Input.mousePosition.x, y = Screen.height - Input.mousePosition.y;
+			if (Input.GetMouseButton (0) && position.x <= x && x <= position.x + position.width && position.y <= y && y <= position.y + position.height) {
+				value = topValue + (y - position.y) / position.height * (bottomValue - topValue);
+			}
 			return Math.Clamp (value, Math.Min (topValue, bottomValue), Math.Max (topValue, bottomValue));
 		}
 	}
 
 	public class GUILayout
 	{
+		private static Rect area;
+
 		public static void BeginArea (Rect screenRect)
 		{
+			area = screenRect;
 		}
 
 		public static void EndArea ()
 		{
+			area = new Rect ();
 		}
 
 		public static float VerticalScrollbar (float value, float size, float topValue, float bottomValue, params GUILayoutOption[] options)
 		{
-			return GUI.VerticalScrollbar (new Rect (), value, size, topValue, bottomValue);
+			return GUI.VerticalScrollbar (area, value, size, topValue, bottomValue);
 		}
 
 		public static GUILayoutOption Height (float height)

@@ -22,8 +22,7 @@ namespace UnityEngine
 
 		public bool HitTest (Vector3 screenPosition)
 		{
-			Rect r = GetScreenRect ();
-			return r.x <= screenPosition.x && screenPosition.x <= r.x + r.width && r.y <= screenPosition.y && screenPosition.y <= r.y + r.height;
+			return GetScreenRect ().Contains (screenPosition);
 		}
 	}
 
@@ -60,9 +59,9 @@ namespace UnityEngine
 		// Follows a held press inside the bar: its top gives topValue, its bottom bottomValue.
 		public static float VerticalScrollbar (Rect position, float value, float size, float topValue, float bottomValue)
 		{
-			float x = Input.mousePosition.x, y = Screen.height - Input.mousePosition.y;
-			if (Input.GetMouseButton (0) && position.x <= x && x <= position.x + position.width && position.y <= y && y <= position.y + position.height) {
-				value = topValue + (y - position.y) / position.height * (bottomValue - topValue);
+			Vector3 p = new Vector3 (Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0);
+			if (Input.GetMouseButton (0) && position.Contains (p)) {
+				value = topValue + (p.y - position.y) / position.height * (bottomValue - topValue);
 			}
 			return Math.Clamp (value, Math.Min (topValue, bottomValue), Math.Max (topValue, bottomValue));
 		}
@@ -147,6 +146,12 @@ namespace UnityEngine
 			this.y = y;
 			this.width = width;
 			this.height = height;
+		}
+
+		// Edges included.
+		public bool Contains (Vector3 point)
+		{
+			return x <= point.x && point.x <= x + width && y <= point.y && point.y <= y + height;
 		}
 	}
 

@@ -26,10 +26,11 @@ public class AndroidBack : MonoBehaviour
 			closing = true;
 		}
 		
-		// The show call is repeated every frame while closing.
+		// The show call is issued once; a callback then sets startAd.
 		if (closing) {
 			//インタースティシャル広告を表示する
 			IMobileAdHelper.initInterstatial ();
+			closing = false;
 		}
 		
 		if (startAd) {

@@ -60,7 +60,7 @@ public class Main : MonoBehaviour {
 			}
 		}
 
-		if ( Input.GetKeyDown(KeyCode.Escape) ) { Application.LoadLevel( "stageselect" ); }
+		if ( Input.GetKeyDown(KeyCode.Escape) ) { Screen.sleepTimeout = SleepTimeout.SystemSetting; Application.LoadLevel( "stageselect" ); }
 	}
 
 	IEnumerator FinishStage () {

@@ -209,9 +209,9 @@ public class StageSelect : MonoBehaviour
 		} catch (Exception ex) {
 			Debug.Log (ex.Message);
 			Debug.Log (ex.StackTrace);
-			// On any error the rank falls back to 0 and is cached with the current time, so a
-			// retry waits a day.
-			this.rank = 0;
+			// On any error the rank stays unknown (-1), so the footer is left as it is and the next
+			// visit retries.
+			this.rank = -1;
 			GameData.instance.user.RankAbove = this.rank;
 			GameData.instance.user.RankLoadedTime = System.DateTime.Now;
 		}

@@ -205,7 +205,7 @@ public class UserData
 		}
 		set{
 			// Adds the change to the session count, e.g. raising 10 to 11 adds 1.
-			playCntThisSession += value - _playCnt;
+			playCntThisSession += value - playCnt;
 			_playCnt = value;
 			PlayerPrefs.SetInt (PLAYNUM, _playCnt);
 		}

@@ -85,7 +85,7 @@ public class StageSelectTests
 	}
 
 	[Fact]
-	public void RankFallsBackToTopWhenTheCloudFails ()
+	public void RankStaysUnknownWhenTheCloudFails ()
 	{
 		// A new process that opens stage select first has no cloud session, as when offline.
 		ProcessStartInfo start = new ProcessStartInfo ("dotnet", "\"" + typeof(Player).Assembly.Location + "\" stageselect");
@@ -95,7 +95,8 @@ public class StageSelectTests
 			game.StandardInput.WriteLine ("wait 1.2\nshow\nquit");
 			string output = game.StandardOutput.ReadToEnd ();
 			game.WaitForExit ();
-			Assert.Contains ("lblFooter (0.5, 0.05, 0): text \"<color=black>There is no person \\nwho realized rather than you.</color>\"", output);
+			Assert.Contains ("scene: stageselect", output);
+			Assert.DoesNotContain ("lblFooter", output);
 		}
 	}
 

@@ -10,7 +10,7 @@ public class AndroidBack : MonoBehaviour
 
 	void Awake ()
 	{
-		IMobileAdHelper.prepareInterstatial ();
+		IMobileAdHelper.prepareInterstitial ();
 		IMobileSdkAdsUnityPlugin.addObserver (this.gameObject.name);
 	}
 
@@ -29,7 +29,7 @@ public class AndroidBack : MonoBehaviour
 		// The show call is issued once; a callback then sets startAd.
 		if (closing) {
 			//インタースティシャル広告を表示する
-			IMobileAdHelper.initInterstatial ();
+			IMobileAdHelper.showInterstitial ();
 			closing = false;
 		}
 		

@@ -9,7 +9,7 @@ public class IMobileAdHelper
 	public static int adViewID;
 
 	//広告を準備する
-	public static void prepareInterstatial ()
+	public static void prepareInterstitial ()
 	{
 		
 		//プラットフォームIDを取得
@@ -25,7 +25,7 @@ public class IMobileAdHelper
 	}
 	
 	//イメクラ終了広告を表示する
-	public static void initInterstatial ()
+	public static void showInterstitial ()
 	{
 		
 		//インタースティシャル広告を表示する

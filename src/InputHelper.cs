@@ -136,14 +136,14 @@ public class InputHelper : MonoBehaviour {
 	public static bool mousePosition ( Rect area ) { 
 
 		// エリアが選択されてるときに呼ぶ
-		Vector3 command;
-		command = Input.mousePosition;
-		command.x /= Screen.width;
-		command.y /= Screen.height;
+		Vector3 point;
+		point = Input.mousePosition;
+		point.x /= Screen.width;
+		point.y /= Screen.height;
 
 		// The area is in screen fractions; the comparisons are strict, so a point on the border
 		// counts as outside.
-		if( area.x < command.x && command.x < area.x + area.width &&  area.y < command.y && command.y < area.y + area.height ) {
+		if( area.x < point.x && point.x < area.x + area.width &&  area.y < point.y && point.y < area.y + area.height ) {
 			return true;
 		}
 		return false;

@@ -17,7 +17,7 @@ public class StageSelect : MonoBehaviour
 	private int mode;
 	private bool adOn;
 	private bool mouseDown;
-	private Vector3 MouseDownStartPoisiton;
+	private Vector3 MouseDownStartPosition;
 	private Vector2 scroll;
 	private float scrolled = 0;
 	private bool LabelSet;
@@ -25,7 +25,7 @@ public class StageSelect : MonoBehaviour
 
 	void Awake ()
 	{
-		IMobileAdHelper.prepareInterstatial ();
+		IMobileAdHelper.prepareInterstitial ();
 	}
 
 	void Start ()
@@ -101,14 +101,14 @@ public class StageSelect : MonoBehaviour
 		}
 
 		if (this.adOn) {
-			IMobileAdHelper.initInterstatial ();
+			IMobileAdHelper.showInterstitial ();
 		}
 
 
 
 		if (Input.GetMouseButtonDown (0)) {
 			this.mouseDown = true;
-			this.MouseDownStartPoisiton = Input.mousePosition;
+			this.MouseDownStartPosition = Input.mousePosition;
 		}
 		if (Input.GetMouseButtonUp (0)) {
 			this.mouseDown = false;
@@ -116,8 +116,8 @@ public class StageSelect : MonoBehaviour
 
 		if (this.mouseDown) {
 			// Drag distance is scaled by screen height so a full-height drag scrolls 5 units.
-			scrolled += (Input.mousePosition.y - MouseDownStartPoisiton.y) / Screen.height * 5.0f;
-			this.MouseDownStartPoisiton = Input.mousePosition;
+			scrolled += (Input.mousePosition.y - MouseDownStartPosition.y) / Screen.height * 5.0f;
+			this.MouseDownStartPosition = Input.mousePosition;
 		}
 
 		// Back Key

@@ -13,6 +13,6 @@ public class DeviceHelper : ScriptableObject
 		AndroidJavaClass jc = new AndroidJavaClass ("android.os.Build");
 		DeviceHelper.MANUFACTURER = jc.GetStatic<string> ("MANUFACTURER");
 		// Only an exact "Amazon" manufacturer string counts.
-		return DeviceHelper.MANUFACTURER == "Amazon" ? true : false;
+		return DeviceHelper.MANUFACTURER == "Amazon";
 	}
 }

@@ -84,7 +84,7 @@ public class HGAdLoader : MonoBehaviour
 		GameObject prefab = (GameObject)Resources.Load (IMAGE_PREFAB);
 		// Placed at z = -20 and parented to the loader, so the panel is removed along with the
 		// loader.
-		GameObject go = GameObject.Instantiate (prefab, Vector3.zero + Vector3.back*20, Quaternion.identity) as GameObject;
+		GameObject go = GameObject.Instantiate (prefab, Vector3.back*20, Quaternion.identity) as GameObject;
 		go.transform.parent = this.gameObject.transform;
 		go.GetComponent<WindowRecommendPanel> ().SetData (data,this.gameObject);
 	}

@@ -16,7 +16,7 @@ public class KiiCloudDataReset : MonoBehaviour
 	{
 		Debug.Log ("Truncated.");
 		model = KiiCloudModel.instance;
-		KiiCloudModel.instance.truncate (0,"ClearLevel",string.Empty);
+		KiiCloudModel.instance.truncate (0,UserData.CLEAR_LEVEL,string.Empty);
 		PlayerPrefs.DeleteAll ();
 	}
 	

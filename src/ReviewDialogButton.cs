@@ -22,7 +22,7 @@ public class ReviewDialogButton : MonoBehaviour
 	void OnMouseUpAsButton ()
 	{
 		// Whatever result is, the scene still changes to stageselect afterwards.
-		if (result == true) {
+		if (result) {
 			if (DeviceHelper.IsKindle ()) {
 				Application.OpenURL ("http://www.amazon.com/gp/mas/dl/android?p=com.Zenrotro.ZenAndSatori");
 			} else {

@@ -183,8 +183,8 @@ public class StageSelect : MonoBehaviour
 			int level = GameData.instance.user.clearLevel + 1;
 			Debug.Log ("level" + level);
 			ResultCondition condition = new ResultCondition ();
-			condition.GroupingKey = "ClearLevel";
-			condition.AddFilter ("ClearLevel", level);
+			condition.GroupingKey = UserData.CLEAR_LEVEL;
+			condition.AddFilter (UserData.CLEAR_LEVEL, level);
 			GroupedResult gr = KiiAnalytics.GetResult ("234", condition);
 			IList<GroupedSnapShot> snapshots = gr.SnapShots;
 			Debug.Log ("Snapshot Count " + snapshots.Count);

@@ -51,7 +51,7 @@ public class Test : MonoBehaviour
 	void GetResult ()
 	{
 		ResultCondition condition = new ResultCondition ();
-		condition.GroupingKey = "ClearLevel";
+		condition.GroupingKey = UserData.CLEAR_LEVEL;
 
 		try {
 			// Unlike StageSelect, this uses no filter and logs every grouping.

@@ -4,7 +4,6 @@ public class ClickToGamefeat : MonoBehaviour {
 
 	private AndroidJavaClass plugin;
 	private AndroidJavaClass unityPlayer;
-	private AndroidJavaClass gfAppController;
 	private AndroidJavaObject activity;
 
 	// Use this for initialization

@@ -48,5 +48,4 @@ public class MainSE : MonoBehaviour
 	public float VolumeUpDuration = .5f;
 	public float blank;
 	private float NextStartTime;
-	private bool sestart = false;
 }

@@ -18,7 +18,6 @@ public class StageSelect : MonoBehaviour
 	private bool adOn;
 	private bool mouseDown;
 	private Vector3 MouseDownStartPosition;
-	private Vector2 scroll;
 	private float scrolled = 0;
 	private bool LabelSet;
 	private int rank = -1;
@@ -149,9 +148,6 @@ public class StageSelect : MonoBehaviour
 		// The font size is set on skin without a null check, even though the line above checks it.
 		skin.button.fontSize = (int)SizeHelper.y160 (8); 
 
-		int stageCnt = game.stages.Count;
-		bool[] visibled = new bool[stageCnt];
-		int i = 0;
 		GUILayout.BeginArea (new Rect (Screen.width - 30, Screen.height * 0.15f, 30, Screen.height * 0.5f));
 		// Value ranges 0 to 3.5 with a 0.5 thumb and drives the StageSelector y position directly.
 		scrolled = GUILayout.VerticalScrollbar (scrolled, 0.5f, 0, 3.5f, GUILayout.Height (Screen.height * 0.5f));

@@ -13,7 +13,6 @@ using KiiCorp.Cloud.Analytics;
 public class Test : MonoBehaviour
 {
 	public GUISkin skin;
-	private KiiCloudModel model;
 	float scrolled;
 
 	// Use this for initialization

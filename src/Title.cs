@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Title : MonoBehaviour
 {
-	private bool wallAd;
-	
 	// Use this for initialization
 	void Start ()
 	{
